@@ -89,10 +89,10 @@ namespace SolveTo
                             if (tt.Has("Cn_BLOCS_ELE"))
                             {
                                 var btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_BLOCS_ELE"], OpenMode.ForRead);
-                                // Shape-font styles are matched by file name and TrueType styles
-                                // by typeface. A style whose font is not in the list falls back to
-                                // ISOCPEUR.
-                                string item = btr.FileName.EndsWith(".shx") ? btr.FileName : btr.Font.TypeFace;
+                                // Shape-font styles are matched by file name, in the form of the
+                                // keys of GetFonts, and TrueType styles by typeface. A style whose
+                                // font is not in the list falls back to ISOCPEUR.
+                                string item = btr.FileName.EndsWith(".shx") ? Path.GetFileNameWithoutExtension(btr.FileName).ToTitle() + ".shx" : btr.Font.TypeFace;
 
                                 if (cbx.Items.Contains(item))
                                     cbx.SelectedItem = item;
@@ -110,7 +110,7 @@ namespace SolveTo
                             if (tt.Has(name))
                             {
                                 var btr = (TextStyleTableRecord)Tx.GetObject(tt[name], OpenMode.ForRead);
-                                string item = btr.FileName.EndsWith(".shx") ? btr.FileName : btr.Font.TypeFace;
+                                string item = btr.FileName.EndsWith(".shx") ? Path.GetFileNameWithoutExtension(btr.FileName).ToTitle() + ".shx" : btr.Font.TypeFace;
 
                                 // When no match is found, the other styles fall back to Arial
                                 // Narrow.
