@@ -514,14 +514,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
-    public class AttributeDefinition : DBText
+    /// <summary>
+    /// What attribute definitions and attribute references share: a tag.
+    /// </summary>
+    public abstract class TaggedText : DBText
     {
         public string Tag { get; private set; }
-
-        internal override string DxfName
-        {
-            get { return ("ATTDEF"); }
-        }
 
         internal override void Read(XElement e)
         {
@@ -536,25 +534,19 @@ namespace Autodesk.AutoCAD.DatabaseServices
         }
     }
 
-    public class AttributeReference : DBText
+    public class AttributeDefinition : TaggedText
     {
-        public string Tag { get; private set; }
+        internal override string DxfName
+        {
+            get { return ("ATTDEF"); }
+        }
+    }
 
+    public class AttributeReference : TaggedText
+    {
         internal override string DxfName
         {
             get { return ("ATTRIB"); }
-        }
-
-        internal override void Read(XElement e)
-        {
-            base.Read(e);
-            Tag = (string)e.Attribute("tag");
-        }
-
-        internal override void Write(XElement e)
-        {
-            e.SetAttributeValue("tag", Tag);
-            base.Write(e);
         }
     }
 
