@@ -195,6 +195,7 @@ namespace SolveTo
             // fontDir is reused here: the registry values below are file names joined to this
             // folder.
             fontDir = (string)rk.GetValue("Fonts");
+            rk.Close();
 
             rk = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Fonts");
 
@@ -212,13 +213,14 @@ namespace SolveTo
                         fonts.Add(title, string.Format(@"{0}\{1}", fontDir, rk.GetValue(description)));
                 }
             }
+            rk.Close();
 
             return fonts;
         }
 
         /// <summary>
-        /// Writes each chosen font path into its style. Styles still absent from the drawing are
-        /// skipped.
+        /// Writes each chosen font path into its style. Styles still absent from the drawing, and
+        /// those with no font chosen, are skipped.
         /// </summary>
         private void btnOK_Click(object sender, EventArgs e)
         {
@@ -228,49 +230,49 @@ namespace SolveTo
             {
                 TextStyleTable tt = (TextStyleTable)Tx.GetObject(db.TextStyleTableId, OpenMode.ForRead);
 
-                if (tt.Has("Cn_BLOCS_ELE"))
+                if (tt.Has("Cn_BLOCS_ELE") && (cbxCn_BLOCS_ELE.SelectedItem != null))
                 {
                     TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_BLOCS_ELE"], OpenMode.ForWrite);
                     btr.FileName = _fonts[(string)cbxCn_BLOCS_ELE.SelectedItem];
                 }
 
-                if (tt.Has("Cn_BLOCS_CVS"))
+                if (tt.Has("Cn_BLOCS_CVS") && (cbxCn_BLOCS_CVS.SelectedItem != null))
                 {
                     TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_BLOCS_CVS"], OpenMode.ForWrite);
                     btr.FileName = _fonts[(string)cbxCn_BLOCS_CVS.SelectedItem];
                 }
 
-                if (tt.Has("Cn_BLOCS_ARCHI"))
+                if (tt.Has("Cn_BLOCS_ARCHI") && (cbxCN_BLOCS_ARCHI.SelectedItem != null))
                 {
                     TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_BLOCS_ARCHI"], OpenMode.ForWrite);
                     btr.FileName = _fonts[(string)cbxCN_BLOCS_ARCHI.SelectedItem];
                 }
 
-                if (tt.Has("Cn_Annotation"))
+                if (tt.Has("Cn_Annotation") && (cbxCn_Annotation.SelectedItem != null))
                 {
                     TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_Annotation"], OpenMode.ForWrite);
                     btr.FileName = _fonts[(string)cbxCn_Annotation.SelectedItem];
                 }
 
-                if (tt.Has("Cn_Cotation"))
+                if (tt.Has("Cn_Cotation") && (cbxCn_Cotation.SelectedItem != null))
                 {
                     TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_Cotation"], OpenMode.ForWrite);
                     btr.FileName = _fonts[(string)cbxCn_Cotation.SelectedItem];
                 }
 
-                if (tt.Has("Cn_Tableau"))
+                if (tt.Has("Cn_Tableau") && (cbxCn_Tableau.SelectedItem != null))
                 {
                     TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_Tableau"], OpenMode.ForWrite);
                     btr.FileName = _fonts[(string)cbxCn_Tableau.SelectedItem];
                 }
 
-                if (tt.Has("Cn_Légende"))
+                if (tt.Has("Cn_Légende") && (cbxCn_Légende.SelectedItem != null))
                 {
                     TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_Légende"], OpenMode.ForWrite);
                     btr.FileName = _fonts[(string)cbxCn_Légende.SelectedItem];
                 }
 
-                if (tt.Has("Cn_Etiquettes"))
+                if (tt.Has("Cn_Etiquettes") && (cbxCn_Etiquettes.SelectedItem != null))
                 {
                     TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_Etiquettes"], OpenMode.ForWrite);
                     btr.FileName = _fonts[(string)cbxCn_Etiquettes.SelectedItem];

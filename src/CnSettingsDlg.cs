@@ -51,7 +51,10 @@ namespace SolveTo
         [CommandMethod("CnEleFont")]
         public void CnEleFont()
         {
-            Application.ShowModalDialog(new CnFonts());
+            using (CnFonts dlg = new CnFonts())
+            {
+                Application.ShowModalDialog(dlg);
+            }
         }
 
         [CommandMethod("CnEleTxtColor")]
@@ -97,7 +100,11 @@ namespace SolveTo
                     // The handler is attached only around this prompt and removed in finally, so
                     // later selections are not filtered, even if GetSelection throws.
                     ed.SelectionAdded += onSelectionAdded;
-                    psr = ed.GetSelection(new SelectionFilter(values));
+                    // Hands the input from the modal dialog to the drawing for the prompt.
+                    using (ed.StartUserInteraction(this))
+                    {
+                        psr = ed.GetSelection(new SelectionFilter(values));
+                    }
                 }
                 finally
                 {

@@ -53,6 +53,35 @@ namespace SolveTo.Tests
         }
 
         [Fact]
+        public void OkKeepsTheFontOfAStyleLeftWithNoFont()
+        {
+            // Without Arial Narrow on the machine, the styles on it fall back to no font at all.
+            string font = Path.Combine(Path.GetDirectoryName(typeof(Host).Assembly.Location), "SystemFonts", "Arial Narrow.ttf");
+            string drawing = Host.CopySample(true);
+            string selected = null;
+
+            File.Move(font, font + ".off");
+            try
+            {
+                Host.Run(drawing, "CNELEFONT\nQSAVE\n", form =>
+                {
+                    selected = Selected(form);
+                    List(form, "cbxCn_Cotation").SelectedItem = "Txt.shx";
+                    Host.Click(form, "btnOK");
+                });
+            }
+            finally
+            {
+                File.Move(font + ".off", font);
+            }
+
+            Assert.Equal("ISOCPEUR,,,Arial,,Romans.shx,,", selected);
+            Assert.Equal("Standard:txt.shx Cn_BLOCS_ELE:ISOCPEUR.ttf Cn_Annotation:Arial.ttf Cn_Tableau:romans.shx " +
+                "Cn_BLOCS_CVS:arialn.ttf Cn_BLOCS_ARCHI:arialn.ttf Cn_Cotation:txt.shx Cn_Légende:arialn.ttf Cn_Etiquettes:arialn.ttf",
+                Fonts(drawing));
+        }
+
+        [Fact]
         public void MissingTemplateIsReportedAndAnnulerChangesNothing()
         {
             string drawing = Host.CopySample(false);

@@ -161,9 +161,34 @@ namespace Autodesk.AutoCAD.EditorInput
         public SelectionSet Value { get; private set; }
     }
 
+    /// <summary>
+    /// Input handed from a modal dialog to the drawing, until End or Dispose.
+    /// </summary>
+    public class EditorUserInteraction : IDisposable
+    {
+        private readonly Editor _editor;
+
+        internal EditorUserInteraction(Editor editor)
+        {
+            _editor = editor;
+        }
+
+        public void End()
+        {
+            _editor.Interaction = null;
+        }
+
+        public void Dispose()
+        {
+            End();
+        }
+    }
+
     public class Editor
     {
         private readonly Database _database;
+
+        internal EditorUserInteraction Interaction { get; set; }
 
         internal Editor(Database database)
         {
@@ -173,13 +198,28 @@ namespace Autodesk.AutoCAD.EditorInput
         public event EventHandler<SelectionAddedEventArgs> SelectionAdded;
 
         /// <summary>
+        /// Lets the prompts reach the drawing while modalForm is shown. The stand-in leaves the
+        /// dialog on screen.
+        /// </summary>
+        public EditorUserInteraction StartUserInteraction(Control modalForm)
+        {
+            Interaction = new EditorUserInteraction(this);
+            return (Interaction);
+        }
+
+        /// <summary>
         /// Reads handles separated by spaces and keeps the model-space entities with those handles
         /// that pass the filter, then those that SelectionAdded doesn't remove. End of input
-        /// cancels; an empty result is an error.
+        /// cancels; an empty result is an error. While a modal dialog holds the input and no user
+        /// interaction is started, nothing can be picked: the prompt fails at once.
         /// </summary>
         public PromptSelectionResult GetSelection(SelectionFilter filter)
         {
             Console.Write("Select objects: ");
+            if ((Interaction == null) && System.Windows.Forms.Application.OpenForms.Cast<Form>().Any(f => f.Modal && f.Visible))
+            {
+                return (new PromptSelectionResult(PromptStatus.Error, null));
+            }
             string line = Console.ReadLine();
             if (line == null)
             {
