@@ -88,11 +88,11 @@ namespace SolveTo
                         if (cbx.Name == "cbxCn_BLOCS_ELE")
                             if (tt.Has("Cn_BLOCS_ELE"))
                             {
-                                var btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_BLOCS_ELE"], OpenMode.ForRead);
+                                var style = (TextStyleTableRecord)Tx.GetObject(tt["Cn_BLOCS_ELE"], OpenMode.ForRead);
                                 // Shape-font styles are matched by file name, in the form of the
                                 // keys of GetFonts, and TrueType styles by typeface. A style whose
                                 // font is not in the list falls back to ISOCPEUR.
-                                string item = btr.FileName.EndsWith(".shx") ? Path.GetFileNameWithoutExtension(btr.FileName).ToTitle() + ".shx" : btr.Font.TypeFace;
+                                string item = style.FileName.EndsWith(".shx") ? Path.GetFileNameWithoutExtension(style.FileName).ToTitle() + ".shx" : style.Font.TypeFace;
 
                                 if (cbx.Items.Contains(item))
                                     cbx.SelectedItem = item;
@@ -109,8 +109,8 @@ namespace SolveTo
 
                             if (tt.Has(name))
                             {
-                                var btr = (TextStyleTableRecord)Tx.GetObject(tt[name], OpenMode.ForRead);
-                                string item = btr.FileName.EndsWith(".shx") ? Path.GetFileNameWithoutExtension(btr.FileName).ToTitle() + ".shx" : btr.Font.TypeFace;
+                                var style = (TextStyleTableRecord)Tx.GetObject(tt[name], OpenMode.ForRead);
+                                string item = style.FileName.EndsWith(".shx") ? Path.GetFileNameWithoutExtension(style.FileName).ToTitle() + ".shx" : style.Font.TypeFace;
 
                                 // When no match is found, the other styles fall back to Arial
                                 // Narrow.
@@ -232,50 +232,50 @@ namespace SolveTo
 
                 if (tt.Has("Cn_BLOCS_ELE") && (cbxCn_BLOCS_ELE.SelectedItem != null))
                 {
-                    TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_BLOCS_ELE"], OpenMode.ForWrite);
-                    btr.FileName = _fonts[(string)cbxCn_BLOCS_ELE.SelectedItem];
+                    TextStyleTableRecord style = (TextStyleTableRecord)Tx.GetObject(tt["Cn_BLOCS_ELE"], OpenMode.ForWrite);
+                    style.FileName = _fonts[(string)cbxCn_BLOCS_ELE.SelectedItem];
                 }
 
                 if (tt.Has("Cn_BLOCS_CVS") && (cbxCn_BLOCS_CVS.SelectedItem != null))
                 {
-                    TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_BLOCS_CVS"], OpenMode.ForWrite);
-                    btr.FileName = _fonts[(string)cbxCn_BLOCS_CVS.SelectedItem];
+                    TextStyleTableRecord style = (TextStyleTableRecord)Tx.GetObject(tt["Cn_BLOCS_CVS"], OpenMode.ForWrite);
+                    style.FileName = _fonts[(string)cbxCn_BLOCS_CVS.SelectedItem];
                 }
 
                 if (tt.Has("Cn_BLOCS_ARCHI") && (cbxCN_BLOCS_ARCHI.SelectedItem != null))
                 {
-                    TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_BLOCS_ARCHI"], OpenMode.ForWrite);
-                    btr.FileName = _fonts[(string)cbxCN_BLOCS_ARCHI.SelectedItem];
+                    TextStyleTableRecord style = (TextStyleTableRecord)Tx.GetObject(tt["Cn_BLOCS_ARCHI"], OpenMode.ForWrite);
+                    style.FileName = _fonts[(string)cbxCN_BLOCS_ARCHI.SelectedItem];
                 }
 
                 if (tt.Has("Cn_Annotation") && (cbxCn_Annotation.SelectedItem != null))
                 {
-                    TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_Annotation"], OpenMode.ForWrite);
-                    btr.FileName = _fonts[(string)cbxCn_Annotation.SelectedItem];
+                    TextStyleTableRecord style = (TextStyleTableRecord)Tx.GetObject(tt["Cn_Annotation"], OpenMode.ForWrite);
+                    style.FileName = _fonts[(string)cbxCn_Annotation.SelectedItem];
                 }
 
                 if (tt.Has("Cn_Cotation") && (cbxCn_Cotation.SelectedItem != null))
                 {
-                    TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_Cotation"], OpenMode.ForWrite);
-                    btr.FileName = _fonts[(string)cbxCn_Cotation.SelectedItem];
+                    TextStyleTableRecord style = (TextStyleTableRecord)Tx.GetObject(tt["Cn_Cotation"], OpenMode.ForWrite);
+                    style.FileName = _fonts[(string)cbxCn_Cotation.SelectedItem];
                 }
 
                 if (tt.Has("Cn_Tableau") && (cbxCn_Tableau.SelectedItem != null))
                 {
-                    TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_Tableau"], OpenMode.ForWrite);
-                    btr.FileName = _fonts[(string)cbxCn_Tableau.SelectedItem];
+                    TextStyleTableRecord style = (TextStyleTableRecord)Tx.GetObject(tt["Cn_Tableau"], OpenMode.ForWrite);
+                    style.FileName = _fonts[(string)cbxCn_Tableau.SelectedItem];
                 }
 
                 if (tt.Has("Cn_Légende") && (cbxCn_Légende.SelectedItem != null))
                 {
-                    TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_Légende"], OpenMode.ForWrite);
-                    btr.FileName = _fonts[(string)cbxCn_Légende.SelectedItem];
+                    TextStyleTableRecord style = (TextStyleTableRecord)Tx.GetObject(tt["Cn_Légende"], OpenMode.ForWrite);
+                    style.FileName = _fonts[(string)cbxCn_Légende.SelectedItem];
                 }
 
                 if (tt.Has("Cn_Etiquettes") && (cbxCn_Etiquettes.SelectedItem != null))
                 {
-                    TextStyleTableRecord btr = (TextStyleTableRecord)Tx.GetObject(tt["Cn_Etiquettes"], OpenMode.ForWrite);
-                    btr.FileName = _fonts[(string)cbxCn_Etiquettes.SelectedItem];
+                    TextStyleTableRecord style = (TextStyleTableRecord)Tx.GetObject(tt["Cn_Etiquettes"], OpenMode.ForWrite);
+                    style.FileName = _fonts[(string)cbxCn_Etiquettes.SelectedItem];
                 }
 
                 Tx.Commit();
