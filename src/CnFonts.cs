@@ -242,10 +242,10 @@ namespace SolveTo
                     style.FileName = _fonts[(string)cbxCn_BLOCS_CVS.SelectedItem];
                 }
 
-                if (tt.Has("Cn_BLOCS_ARCHI") && (cbxCN_BLOCS_ARCHI.SelectedItem != null))
+                if (tt.Has("Cn_BLOCS_ARCHI") && (cbxCn_BLOCS_ARCHI.SelectedItem != null))
                 {
                     TextStyleTableRecord style = (TextStyleTableRecord)Tx.GetObject(tt["Cn_BLOCS_ARCHI"], OpenMode.ForWrite);
-                    style.FileName = _fonts[(string)cbxCN_BLOCS_ARCHI.SelectedItem];
+                    style.FileName = _fonts[(string)cbxCn_BLOCS_ARCHI.SelectedItem];
                 }
 
                 if (tt.Has("Cn_Annotation") && (cbxCn_Annotation.SelectedItem != null))
@@ -305,7 +305,7 @@ namespace SolveTo
             this.cbxCn_BLOCS_ELE = new System.Windows.Forms.ComboBox();
             this.cbxCn_BLOCS_CVS = new System.Windows.Forms.ComboBox();
             this.lblBlkCvs = new System.Windows.Forms.Label();
-            this.cbxCN_BLOCS_ARCHI = new System.Windows.Forms.ComboBox();
+            this.cbxCn_BLOCS_ARCHI = new System.Windows.Forms.ComboBox();
             this.lblBlkArchi = new System.Windows.Forms.Label();
             this.cbxCn_Annotation = new System.Windows.Forms.ComboBox();
             this.lblAnnot = new System.Windows.Forms.Label();
@@ -378,14 +378,14 @@ namespace SolveTo
             this.lblBlkCvs.TabIndex = 4;
             this.lblBlkCvs.Text = "Blocs CVS";
             // 
-            // cbxCN_BLOCS_ARCHI
+            // cbxCn_BLOCS_ARCHI
             // 
-            this.cbxCN_BLOCS_ARCHI.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.cbxCN_BLOCS_ARCHI.FormattingEnabled = true;
-            this.cbxCN_BLOCS_ARCHI.Location = new System.Drawing.Point(119, 67);
-            this.cbxCN_BLOCS_ARCHI.Name = "cbxCN_BLOCS_ARCHI";
-            this.cbxCN_BLOCS_ARCHI.Size = new System.Drawing.Size(207, 21);
-            this.cbxCN_BLOCS_ARCHI.TabIndex = 7;
+            this.cbxCn_BLOCS_ARCHI.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbxCn_BLOCS_ARCHI.FormattingEnabled = true;
+            this.cbxCn_BLOCS_ARCHI.Location = new System.Drawing.Point(119, 67);
+            this.cbxCn_BLOCS_ARCHI.Name = "cbxCn_BLOCS_ARCHI";
+            this.cbxCn_BLOCS_ARCHI.Size = new System.Drawing.Size(207, 21);
+            this.cbxCn_BLOCS_ARCHI.TabIndex = 7;
             // 
             // lblBlkArchi
             // 
@@ -503,7 +503,7 @@ namespace SolveTo
             this.Controls.Add(this.lblDim);
             this.Controls.Add(this.cbxCn_Annotation);
             this.Controls.Add(this.lblAnnot);
-            this.Controls.Add(this.cbxCN_BLOCS_ARCHI);
+            this.Controls.Add(this.cbxCn_BLOCS_ARCHI);
             this.Controls.Add(this.lblBlkArchi);
             this.Controls.Add(this.cbxCn_BLOCS_CVS);
             this.Controls.Add(this.lblBlkCvs);
@@ -529,7 +529,7 @@ namespace SolveTo
         private System.Windows.Forms.ComboBox cbxCn_BLOCS_ELE;
         private System.Windows.Forms.ComboBox cbxCn_BLOCS_CVS;
         private System.Windows.Forms.Label lblBlkCvs;
-        private System.Windows.Forms.ComboBox cbxCN_BLOCS_ARCHI;
+        private System.Windows.Forms.ComboBox cbxCn_BLOCS_ARCHI;
         private System.Windows.Forms.Label lblBlkArchi;
         private System.Windows.Forms.ComboBox cbxCn_Annotation;
         private System.Windows.Forms.Label lblAnnot;

@@ -8,7 +8,7 @@ namespace SolveTo.Tests
 {
     public class CnEleFontTests
     {
-        private static readonly string[] Styles = { "cbxCn_BLOCS_ELE", "cbxCn_BLOCS_CVS", "cbxCN_BLOCS_ARCHI", "cbxCn_Annotation", "cbxCn_Cotation", "cbxCn_Tableau", "cbxCn_Légende", "cbxCn_Etiquettes" };
+        private static readonly string[] Styles = { "cbxCn_BLOCS_ELE", "cbxCn_BLOCS_CVS", "cbxCn_BLOCS_ARCHI", "cbxCn_Annotation", "cbxCn_Cotation", "cbxCn_Tableau", "cbxCn_Légende", "cbxCn_Etiquettes" };
 
         private static ComboBox List(Form form, string name)
         {
